@@ -1,0 +1,17 @@
+[global::System.Serializable]
+public partial class StaticVars : global::UnityEngine.MonoBehaviour
+{
+	public StaticVars()
+	{
+	}
+
+	static StaticVars()
+	{
+		// Static field starts at -1 until a scene is chosen.
+		scene = -1;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
