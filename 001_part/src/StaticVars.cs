@@ -1,6 +1,8 @@
 [global::System.Serializable]
 public partial class StaticVars : global::UnityEngine.MonoBehaviour
 {
+	public static int scene;
+
 	public StaticVars()
 	{
 	}
