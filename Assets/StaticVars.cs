@@ -1,5 +1,6 @@
-[global::System.Serializable]
-public partial class StaticVars : global::UnityEngine.MonoBehaviour
+using UnityEngine;
+[System.Serializable]
+public class StaticVars : MonoBehaviour
 {
 	public static int scene;
 
