@@ -69,21 +69,21 @@ public class ball : MonoBehaviour {
 		}
 		else
 		{
-			if (((fussballer)fussballer1.GetComponent (typeof(fussballer))).mainPlayer)
+			if (fussballer1.GetComponent<fussballer>().mainPlayer)
 			{
-				((fussballer)fussballer1.GetComponent (typeof(fussballer))).mainPlayer = false;
-				((fussballer)fussballer2.GetComponent (typeof(fussballer))).mainPlayer = true;
+				fussballer1.GetComponent<fussballer>().mainPlayer = false;
+				fussballer2.GetComponent<fussballer>().mainPlayer = true;
 			}
 			else
 			{
-				((fussballer)fussballer1.GetComponent (typeof(fussballer))).mainPlayer = true;
-				((fussballer)fussballer2.GetComponent (typeof(fussballer))).mainPlayer = false;
+				fussballer1.GetComponent<fussballer>().mainPlayer = true;
+				fussballer2.GetComponent<fussballer>().mainPlayer = false;
 			}
 			
 			currentExchangeTime = 0;
 			// The integer overload of Random.Range excludes the maximum, so the next swap comes
 			// after 6 to 9 seconds.
-			exchangeTime = (Random.Range (6, 10));
+			exchangeTime = Random.Range (6, 10);
 		}
 	}
 	

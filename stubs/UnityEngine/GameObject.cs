@@ -26,11 +26,7 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T> () where T : Component {
-			return (T)GetComponent (typeof (T));
-		}
-
-		public Component GetComponent (Type type) {
-			return components.Find (type.IsInstanceOfType);
+			return (T)components.Find (typeof (T).IsInstanceOfType);
 		}
 
 		/// <summary>
@@ -52,7 +48,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public Transform transform { get { return gameObject.transform; } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T> (); }
-		public Component GetComponent (Type type) { return gameObject.GetComponent (type); }
 	}
 
 	public class MonoBehaviour : Component
