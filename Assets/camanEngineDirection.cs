@@ -21,10 +21,9 @@ public class camanEngineDirection : MonoBehaviour {
 	void Update () {
 		//Head ----------------------------------------------------------------
 		header.Rotate(0, cim.inputHeading, 0);
-		float A = cim.eyheight - 1;
 		// Eye height is measured from 1, so the default eyheight of 1.6 puts the eye node 0.6
 		// above the header.
-		eyheightNode.position = new Vector3 (header.position.x, header.position.y + A, header.position.z);
+		eyheightNode.position = new Vector3 (header.position.x, header.position.y + (cim.eyheight - 1), header.position.z);
 		// Only the smoothed copy eases toward the heading; header itself turns instantly, and
 		// yVelocity must persist between frames for SmoothDampAngle.
 		float headerAngle = Mathf.SmoothDampAngle(headerSmoothed.eulerAngles.y, header.eulerAngles.y, ref yVelocity, cim.smoothTimeHeading);
@@ -41,9 +40,9 @@ public class camanEngineDirection : MonoBehaviour {
 		tilter.localEulerAngles = new Vector3(-rotationY, 0, 0);
 		// SmoothDampAngle handles the wrap at 360, so reading eulerAngles.x back (e.g. 300 for
 		// -60) still eases correctly.
-		float tilterAngel = Mathf.SmoothDampAngle(tilterSmoothed.eulerAngles.x, tilter.eulerAngles.x, ref xVelocity, cim.smoothTimeTilting);
+		float tilterAngle = Mathf.SmoothDampAngle(tilterSmoothed.eulerAngles.x, tilter.eulerAngles.x, ref xVelocity, cim.smoothTimeTilting);
 		Vector3 tilterEuler = tilterSmoothed.eulerAngles;
-		tilterEuler.x = tilterAngel;
+		tilterEuler.x = tilterAngle;
 		tilterSmoothed.eulerAngles = tilterEuler;
 	}
 }
