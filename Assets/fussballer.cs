@@ -47,9 +47,9 @@ public class fussballer : MonoBehaviour {
 	public void Soccer_ai () {
 		// x and z are smoothed separately toward the ball plus a small offset; height is forced to
 		// 0.
-		float newPosition1 = Mathf.SmoothDamp(transform.position.x, ball.position.x + offsetX, ref xVelocity, smoothTime);
-		float newPosition2 = Mathf.SmoothDamp(transform.position.z, ball.position.z + offsetZ, ref zVelocity, smoothTime);
-		transform.position = new Vector3 (newPosition1, 0, newPosition2);
+		float newPositionX = Mathf.SmoothDamp(transform.position.x, ball.position.x + offsetX, ref xVelocity, smoothTime);
+		float newPositionZ = Mathf.SmoothDamp(transform.position.z, ball.position.z + offsetZ, ref zVelocity, smoothTime);
+		transform.position = new Vector3 (newPositionX, 0, newPositionZ);
 		transform.LookAt (ball);
 		// Only yaw is kept so the figure stays upright when the ball is in the air.
 		transform.eulerAngles = new Vector3 (0, transform.eulerAngles.y, 0);
